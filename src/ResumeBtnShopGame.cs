@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResumeBtnShopGame : MonoBehaviour
+{
+    void OnMouseUp()
+    {       
+        FindObjectOfType<MainManager>().ShowStarMenu(false);
+    }
+}
