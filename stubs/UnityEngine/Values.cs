@@ -129,9 +129,14 @@ namespace UnityEngine
         {
             file = path;
             values.Clear();
-            if (File.Exists(path))
-                foreach (string line in File.ReadAllLines(path).Where(l => l.Contains('=')))
-                    values[line.Substring(0, line.LastIndexOf('='))] = int.Parse(line.Substring(line.LastIndexOf('=') + 1));
+            if (!File.Exists(path))
+                return;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                int split = line.LastIndexOf('=');
+                if (split > 0)
+                    values[line.Substring(0, split)] = int.Parse(line.Substring(split + 1));
+            }
         }
 
         public static int GetInt(string key, int defaultValue = 0)
