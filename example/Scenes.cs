@@ -237,8 +237,8 @@ public static class Scenes
         dynamic fields = item;
         fields.Cost = cost;
         fields.bought = new Sprite("bought");
-        fields.buyBtn = item.GetComponent<SpriteRenderer>();
-        item.GetComponent<SpriteRenderer>().sprite = new Sprite("locked");
+        SpriteRenderer buyBtn = fields.buyBtn = item.GetComponent<SpriteRenderer>();
+        buyBtn.sprite = new Sprite("locked");
         fields.costLabel = Text(Obj("Cost", item.gameObject, 0, -0.4f));
         if (picture != null)
             Show(Obj("Picture", item.gameObject, 0, 0.4f), picture);

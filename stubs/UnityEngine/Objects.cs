@@ -45,7 +45,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform { gameObject = this, name = name };
+            transform = new Transform { gameObject = this };
             Host.objects.Add(this);
         }
 
@@ -71,7 +71,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             components.Add(component);
             Host.Activate(this);
             return component;
