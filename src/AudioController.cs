@@ -30,7 +30,7 @@ public class AudioController : MonoBehaviour
 
     void OnMouseDown()
     {
-    AdmobMIRETRA_Interstitial temp = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
 
         transform.localScale = new Vector3(0.9f, 0.9f, 1f);
     }

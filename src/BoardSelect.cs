@@ -10,14 +10,14 @@ public class BoardSelect : MonoBehaviour
 
     void OnMouseDown()
     {
-    AdmobMIRETRA_Interstitial temp = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
 
         transform.localScale = new Vector3(0.9f, 0.9f, 1f);
     }
 
     void OnMouseUp()
     {
-    AdmobMIRETRA_Interstitial _mgr = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
 
         transform.localScale = new Vector3(1f, 1f, 1f);
 

@@ -4,7 +4,7 @@ public class ExitGame : MonoBehaviour
 {
     private void OnMouseDown()
     {
-        AdmobMIRETRA_Interstitial admob = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
     transform.localScale = new Vector3(.9f, .9f, 1f);
     }
     private void OnMouseUp()

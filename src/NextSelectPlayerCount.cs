@@ -5,7 +5,7 @@ public class NextSelectPlayerCount : MonoBehaviour
     public int number;
     void OnMouseDown()
     {
-        AdmobMIRETRA_Interstitial admob = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
     transform.localScale = new Vector3(.9f, .9f, 1f); 
     }
     void OnMouseUp()

@@ -6,7 +6,7 @@ public class OpenLevel : MonoBehaviour
     public string levelName;
     void OnMouseDown()
     {
-        AdmobMIRETRA_Interstitial admob = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
     transform.localScale = new Vector3(.9f, .9f, 1f);
     }
     void OnMouseUp ()

@@ -6,7 +6,7 @@ public class ResumeBtn : MonoBehaviour
     public Collider2D[] cols;
     void OnMouseDown()
     {
-        AdmobMIRETRA_Interstitial admob = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
         if (gameObject.name == "BtnNo") transform.localScale = new Vector3(.9f, .9f, 1f);
     }
     private void OnMouseUp()

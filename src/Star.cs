@@ -5,7 +5,7 @@ public class Star : MonoBehaviour
     Vector3 _finalPos;
     void Start ()
     {
-        AdmobMIRETRA_Interstitial admob = AdmobMIRETRA_Interstitial._get();
+        AdmobMIRETRA_Interstitial._get();
         _finalPos = new Vector3(1.65f, 3.55f, 0f);
     }
 	void LateUpdate ()

@@ -10,6 +10,6 @@ public class Toast
 
     public static void showText(string message, int duration)
     {
-    AndroidJavaObject aj = new AndroidJavaObject("admob.admob", message, duration);
+        new AndroidJavaObject("admob.admob", message, duration);
     }
 }
