@@ -330,23 +330,23 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CheckForEndGame()
     {
-        int l = 0;
+        int finished = 0;
         foreach (PlayerInfo pi in Players)
         {
             if (pi.gameObject.activeInHierarchy)
                 if (pi.finish)
                 {
-                    l++;
+                    finished++;
                 }
         }
 
-        if (l < playerCount - 1)
+        if (finished < playerCount - 1)
         {
             Index++;
         }
         else
         {
-            if (l == playerCount - 1 && playerCount > 1)
+            if (finished == playerCount - 1 && playerCount > 1)
             {
                 foreach (PlayerInfo pi1 in Players)
                 {

@@ -6,7 +6,7 @@ public class IsBoughtBoardGame : MonoBehaviour
     public SpriteRenderer buyBtn;
     public TextMesh costLabel;
     public int Cost;
-    MainManager SM;
+    MainManager MM;
     void Awake()
     {
         costLabel.text = Cost.ToString();
@@ -18,7 +18,7 @@ public class IsBoughtBoardGame : MonoBehaviour
     }
     void Start()
     {
-        SM = FindObjectOfType<MainManager>();
+        MM = FindObjectOfType<MainManager>();
     }
     bool IsEnableForBuy()
     {
@@ -31,18 +31,18 @@ public class IsBoughtBoardGame : MonoBehaviour
         if (IsEnableForBuy())
         {
             GetComponent<AudioSource>().Play();
-            if (SM.GetStar() >= Cost)
+            if (MM.GetStar() >= Cost)
             {
-                SM.SetStar(-Cost);
+                MM.SetStar(-Cost);
                 PlayerPrefs.SetInt("isBoardUnlock" + gameObject.name, 1);
                 PlayerPrefs.Save();
                 costLabel.gameObject.SetActive(false);
                 buyBtn.sprite = bought;
-                SM.SelectedboardSpIndex = SM.SelectedboardSpIndex;
+                MM.SelectedboardSpIndex = MM.SelectedboardSpIndex;
             }
             else
             {
-                SM.ShowStarMenu(true);
+                MM.ShowStarMenu(true);
             }
         }
     }

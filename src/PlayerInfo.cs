@@ -128,8 +128,8 @@ public class PlayerInfo : MonoBehaviour
             finish = true;
             gm.SetRate(this);
             GetComponent<AudioSource>().Play();
-            int temp = Random.Range(3, 6);
-            for (int i = 0; i < temp; i++)
+            int cnt = Random.Range(3, 6);
+            for (int i = 0; i < cnt; i++)
             {
                 Invoke("CreateStar", i/5f);
             }
@@ -158,8 +158,8 @@ public class PlayerInfo : MonoBehaviour
             finish = true;
             gm.SetRate(this);
             GetComponent<AudioSource>().Play();
-            int temp = Random.Range(3, 6);
-            for (int i = 0; i < temp; i++)
+            int cnt = Random.Range(3, 6);
+            for (int i = 0; i < cnt; i++)
             {
                 Invoke("CreateStar", i/5f);
             }
