@@ -160,13 +160,13 @@ public class MenuTests : GameTest
         Assert.Null(Find("Boards"));
         Play("escape\nclick BtnMore");
         Assert.NotNull(Find("ExitMenu"));
-        Assert.Equal("1", Get<TextMesh>("PlayerCountLabel").text);
+        Assert.Equal("1", Label());
         Play("click BtnNo\nclick BtnMore");
         Assert.Null(Find("ExitMenu"));
-        Assert.Equal("2", Get<TextMesh>("PlayerCountLabel").text);
+        Assert.Equal("2", Label());
         Assert.Contains("quit", Play("escape\nclick BtnYes\nclick BtnMore"));
         Assert.True(Host.HasQuit);
-        Assert.Equal("2", Get<TextMesh>("PlayerCountLabel").text);
+        Assert.Equal("2", Label());
     }
 
     [Fact]
